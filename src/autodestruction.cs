@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class autodestruction : MonoBehaviour {
+
+	// Use this for initialization
+
+	public float delay;
+
+	private float timer;
+	/// <summary>
+	/// The start time is recorded here, so the delay counts from the first frame.
+	/// </summary>
+	void Start () {
+		timer = Time.time;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		// Strict comparison: with a delay of 0 the object still survives its first frame.
+		if(Time.time - timer > delay){
+			Destroy(this.gameObject);
+		}
+	}
+}
