@@ -114,6 +114,7 @@ public class PlayerPowerManager : MonoBehaviour
 		int temp = transform.GetChild((int)accessoire).GetComponent<Animator>().GetInteger(nom_accessoire);
 		transform.GetChild((int)accessoire).GetComponent<Animator>().SetInteger(nom_accessoire, coll.transform.GetChild((int)accessoire).GetComponent<Animator>().GetInteger(nom_accessoire));
 		coll.transform.GetChild((int)accessoire).GetComponent<Animator>().SetInteger(nom_accessoire, temp);
+		this.GetComponent<AudioSource>().PlayOneShot(swapSound, volume);
 	}
 
 	void OnCollisionEnter2D(Collision2D coll)
@@ -138,6 +139,7 @@ public class PlayerPowerManager : MonoBehaviour
 		}
 		else if (coll.gameObject.tag == "decors")
 		{
+			this.GetComponent<AudioSource>().PlayOneShot(wallSound, volume);
 		}
 	}
 
