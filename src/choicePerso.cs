@@ -28,9 +28,9 @@ public class choicePerso : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// The controller is taken only on frames when exactly playernb pads have joined. Once more
-		// join, the value already taken is kept. playernb is 1-based.
-		if(gameMaster.instance.playercontrollers.Count == playernb)
+		// The controller is taken once at least playernb pads have joined: the list only grows and
+		// keeps its order. playernb is 1-based.
+		if(gameMaster.instance.playercontrollers.Count >= playernb)
 			myController = gameMaster.instance.playercontrollers[playernb-1];
 		// Next and prev share one cooldown, so holding the stick past 0.7 steps once per cooldown
 		// instead of every frame.

@@ -110,9 +110,7 @@ public class gameMaster : MonoBehaviour {
 		SceneManager.LoadScene("credits");
 	}
 	public void gameOver(){
-		// The template is activated first, so the copy made from it starts visible.
 		myGOPanel.SetActive(true);
-		Instantiate(myGOPanel);
 	}
 
 	public void winnerIs(int player){
