@@ -58,7 +58,7 @@ namespace UnityEngine
 
 		public T AddComponent<T>() where T : Component, new()
 		{
-			var c = new T { gameObject = this };
+			var c = new T { gameObject = this, name = name };
 			components.Add(c);
 			return c;
 		}
