@@ -146,11 +146,10 @@ public class JobTests {
 
 	[Fact]
 	public void KillLaysDownForGoodAndStunForCooldownStuned(){
-		MovePlayer[] shown = Play.Match(1, 2);
-		MovePlayer victim = shown[0];
-		Play.Place(victim.transform.position + new Vector3(0, -1.5f, 0));
-		IAPerso npc = Play.All<IAPerso>()[0];
-		shown[1].transform.position = victim.transform.position + new Vector3(1.5f, 0, 0);
+		MovePlayer[] shown = Play.Match(1, 2, 3);
+		MovePlayer victim = shown[0], stunned = shown[1];
+		Play.Place();
+		stunned.transform.position = victim.transform.position + new Vector3(1.5f, 0, 0);
 		Play.Tap(2, 1);
 		Assert.Equal(90, victim.transform.eulerAngles.z);
 		Assert.False(victim.enabled || victim.GetComponent<PlayerPowerManager>().enabled || victim.GetComponent<CapsuleCollider2D>().enabled);
@@ -158,14 +157,14 @@ public class JobTests {
 		Assert.All(victim.GetComponentsInChildren<Animator>(true), a => Assert.False(a.enabled));
 		Assert.All(new[] { 4, 5, 6 }, i => Assert.False(victim.transform.GetChild(i).gameObject.activeSelf));
 		Assert.Contains("death", Play.Sounds());
-		// The leg power from the NPC's side: it stuns the second player for cooldownStuned (2 s).
-		npc.transform.position = shown[1].transform.position + new Vector3(0, -1.5f, 0);
-		npc.GetComponentInChildren<powerActor>().triggerPower(Acc.Jambe);
+		// Player 3's leg power stuns player 2 for its cooldownStuned of 2 s.
+		shown[2].transform.position = stunned.transform.position + new Vector3(0, -1.5f, 0);
+		Play.Tap(3, 0);
 		Engine.Run(1.9f);
-		Assert.False(Play.Standing(shown[1]));
+		Assert.False(Play.Standing(stunned));
 		Engine.Run(0.2f);
-		Assert.True(Play.Standing(shown[1]) && shown[1].GetComponent<CapsuleCollider2D>().enabled && shown[1].transform.GetChild(5).gameObject.activeSelf);
-		Assert.Equal(0, shown[1].transform.eulerAngles.z);
+		Assert.True(Play.Standing(stunned) && stunned.GetComponent<CapsuleCollider2D>().enabled && stunned.transform.GetChild(5).gameObject.activeSelf);
+		Assert.Equal(0, stunned.transform.eulerAngles.z);
 		Engine.Run(3);
 		Assert.False(Play.Standing(victim));
 	}
