@@ -67,11 +67,18 @@ public static class Program {
 			if(effects != "")
 				s.Append($"  effects: {effects}\n");
 		}
-		var sounds = Object.FindObjectsOfType<AudioSource>().SelectMany(a => a.played).Select(c => c.name).ToList();
-		foreach(AudioSource a in Object.FindObjectsOfType<AudioSource>())
-			a.played.Clear();
-		if(sounds.Count > 0)
+		string[] sounds = Sounds();
+		if(sounds.Length > 0)
 			s.Append($"  sounds: {string.Join(", ", sounds)}\n");
 		return s.ToString();
+	}
+
+	// The sounds played since the last call.
+	public static string[] Sounds(){
+		AudioSource[] sources = Object.FindObjectsOfType<AudioSource>();
+		string[] names = sources.SelectMany(a => a.played).Select(c => c.name).ToArray();
+		foreach(AudioSource a in sources)
+			a.played.Clear();
+		return names;
 	}
 }

@@ -156,7 +156,7 @@ public class JobTests {
 		Assert.Equal(RigidbodyType2D.Static, victim.GetComponent<Rigidbody2D>().bodyType);
 		Assert.All(victim.GetComponentsInChildren<Animator>(true), a => Assert.False(a.enabled));
 		Assert.All(new[] { 4, 5, 6 }, i => Assert.False(victim.transform.GetChild(i).gameObject.activeSelf));
-		Assert.Contains("death", Play.Sounds());
+		Assert.Contains("death", Program.Sounds());
 		// Player 3's leg power stuns player 2 for its cooldownStuned of 2 s.
 		shown[2].transform.position = stunned.transform.position + new Vector3(0, -1.5f, 0);
 		Play.Tap(3, 0);
@@ -179,15 +179,15 @@ public class JobTests {
 		npc.GetComponent<PlayerPowerManager>().probaCorps = 1;
 		var mine = (Play.Power(p, Acc.Corps), p.transform.GetChild(2).GetComponent<Animator>().GetInteger("corps"));
 		var theirs = (Play.Power(npc, Acc.Corps), npc.transform.GetChild(2).GetComponent<Animator>().GetInteger("corps"));
-		Play.Sounds();
+		Program.Sounds();
 		npc.transform.position = at + new Vector3(0.8f, 0, 0);
 		Engine.Run(0.1f);
 		Assert.Equal(theirs, (Play.Power(p, Acc.Corps), p.transform.GetChild(2).GetComponent<Animator>().GetInteger("corps")));
 		Assert.Equal(mine, (Play.Power(npc, Acc.Corps), npc.transform.GetChild(2).GetComponent<Animator>().GetInteger("corps")));
-		Assert.Equal(new[] { "swap" }, Play.Sounds());
+		Assert.Equal(new[] { "swap" }, Program.Sounds());
 		p.transform.position = new Vector3(9.6f, 0, 0);
 		Engine.Step();
-		Assert.Equal(new[] { "wall" }, Play.Sounds());
+		Assert.Equal(new[] { "wall" }, Program.Sounds());
 	}
 
 	[Fact]

@@ -23,13 +23,6 @@ static class Play {
 
 	public static T[] All<T>() => UnityEngine.Object.FindObjectsOfType<T>();
 
-	// The sounds played since the last call.
-	public static string[] Sounds(){
-		string[] names = All<AudioSource>().SelectMany(a => a.played).Select(c => c.name).ToArray();
-		foreach(AudioSource a in All<AudioSource>()) a.played.Clear();
-		return names;
-	}
-
 	// Holds the button down for one frame.
 	public static void Tap(int pad, int button){
 		Input.Press(pad, button);
