@@ -63,14 +63,19 @@ public static class Program {
 			IAPerso[] npcs = Object.FindObjectsOfType<IAPerso>();
 			int count(string state) => npcs.Count(n => State(n) == state);
 			s.Append($"  NPCs: {count("standing")} standing, {count("stunned")} stunned, {count("down")} down\n");
-			string effects = string.Join(", ", Object.FindObjectsOfType<MonoBehaviour>().Where(b => b is displayPlayer || b is autodestruction || b is autodestroy).Select(b => b.name));
-			if(effects != "")
-				s.Append($"  effects: {effects}\n");
+			string[] effects = Effects();
+			if(effects.Length > 0)
+				s.Append($"  effects: {string.Join(", ", effects)}\n");
 		}
 		string[] sounds = Sounds();
 		if(sounds.Length > 0)
 			s.Append($"  sounds: {string.Join(", ", sounds)}\n");
 		return s.ToString();
+	}
+
+	// The objects whose timed removal (displayPlayer, autodestruction, autodestroy) is still to come.
+	public static string[] Effects(){
+		return Object.FindObjectsOfType<MonoBehaviour>().Where(b => b is displayPlayer || b is autodestruction || b is autodestroy).Select(b => b.name).ToArray();
 	}
 
 	// The sounds played since the last call.

@@ -222,14 +222,13 @@ public class JobTests {
 	[Fact]
 	public void TimedObjectsGoAfterTheirDelay(){
 		Play.Match(1);
-		string[] names() => Play.All<MonoBehaviour>().Where(b => b is displayPlayer || b is autodestruction || b is autodestroy).Select(b => b.name).ToArray();
-		Assert.Equal(new[] { "PlayerBanner", "Countdown", "Confetti" }, names());
+		Assert.Equal(new[] { "PlayerBanner", "Countdown", "Confetti" }, Program.Effects());
 		Engine.Run(1.2f);
-		Assert.Equal(new[] { "PlayerBanner", "Countdown" }, names());
+		Assert.Equal(new[] { "PlayerBanner", "Countdown" }, Program.Effects());
 		Engine.Run(1);
-		Assert.Equal(new[] { "Countdown" }, names());
+		Assert.Equal(new[] { "Countdown" }, Program.Effects());
 		Engine.Run(1);
-		Assert.Empty(names());
+		Assert.Empty(Program.Effects());
 	}
 
 	[Fact]
