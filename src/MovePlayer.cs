@@ -6,8 +6,8 @@ public class MovePlayer : MonoBehaviour {
 	public int controllernb;
 	public float speedcoeff;
 	public float speed = 50;
-	private string axis1 = "Vertical";
-	private string axis2 = "Horizontal";
+	private string verticalAxis = "Vertical";
+	private string horizontalAxis = "Horizontal";
 	public bool dead;
 	public AudioClip deathSound;
 	public float volumeDeath;
@@ -73,9 +73,9 @@ public class MovePlayer : MonoBehaviour {
 	void FixedUpdate(){
 		if (stuned == false)
 		{
-			float movement_y = Input.GetAxis(axis1 + controllernb.ToString());
+			float movement_y = Input.GetAxis(verticalAxis + controllernb.ToString());
 			print(movement_y > 0.5f);
-			float movement_x = Input.GetAxis(axis2 + controllernb.ToString());
+			float movement_x = Input.GetAxis(horizontalAxis + controllernb.ToString());
 			print(movement_x > 0.5f);
 			Vector2 vec_mov = new Vector2(movement_y, movement_x);
 			// Dead zone on the stick's magnitude. For example, (0.3, 0.3) has length ≈ 0.42, so no

@@ -62,8 +62,8 @@ public class gameMaster : MonoBehaviour {
 	        if(Input.GetKeyDown(KeyCode.JoystickButton7)){
 	            playMenu();
 	        }
-			Transform[] tt = players.GetComponentsInChildren<Transform>(false);
-	        if(tt.GetLength(0) == 0)
+			Transform[] shownTransforms = players.GetComponentsInChildren<Transform>(false);
+	        if(shownTransforms.GetLength(0) == 0)
 	        {
 	            gameOver();
 	        }
