@@ -26,8 +26,7 @@ public class gameMaster : MonoBehaviour {
 		playersIn = new bool[4];
 		playerEth = new int[4];
 
-		float f;
-		mix.GetFloat("VolumeOfEffects",out f);
+		mix.GetFloat("VolumeOfEffects",out _);
 
 		playercontrollers = new List<int>();
 	}
