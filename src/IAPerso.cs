@@ -144,13 +144,13 @@ public class IAPerso : MonoBehaviour
             else if (rand < probaPouvoir)
             {
                 var values = System.Enum.GetValues(typeof(PowerLauncher.Accessoire));
-                // Tete and the enum's zero value are rejected, so the enum needs at least one
-                // other value or this loop never ends.
+                // Tete and Aucun are rejected, so the enum needs at least one other value or this
+                // loop never ends.
                 do
                 {
                     acc = (PowerLauncher.Accessoire)values.GetValue(Random.Range(0, values.Length));
                 } while (acc == PowerLauncher.Accessoire.Tete ||
-                        (int)acc == 0);
+                        acc == PowerLauncher.Accessoire.Aucun);
                 this.transform.GetChild(0).GetComponent<powerActor>().triggerPower(acc);
             }
             else
